@@ -67,9 +67,9 @@ public static class Funcion
 			IList filas = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(fila));
 			using (IDataReader lector = comando.ExecuteReader()) {
 				while (lector.Read()) {
-					object objeto = DispatchProxy.Create(fila, typeof(Fila));
+					Fila objeto = (Fila)DispatchProxy.Create(fila, typeof(Fila));
 					for (int i = 0; i < lector.FieldCount; i++) {
-						((Fila)objeto).columnas[lector.GetName(i)] = SinNulo(lector.GetValue(i));
+						objeto.columnas[lector.GetName(i)] = SinNulo(lector.GetValue(i));
 					}
 					filas.Add(objeto);
 				}
